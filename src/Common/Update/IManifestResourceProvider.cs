@@ -1,0 +1,7 @@
+namespace Lorsalix.App.Common.Update
+{
+    public interface IManifestResourceProvider
+    {
+        object GetResource(string resourceName);
+    }
+}

@@ -1,0 +1,4 @@
+namespace Lorsalix.App.DALI.Common
+{
+    public delegate void DaliDeviceSortCompletedHandler(bool success, string message);
+}

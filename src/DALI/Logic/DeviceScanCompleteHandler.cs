@@ -1,0 +1,4 @@
+namespace Lorsalix.App.DALI.Logic
+{
+    public delegate void DeviceScanCompleteHandler(bool success);
+}

@@ -1,0 +1,6 @@
+using System;
+
+namespace Lorsalix.App.DALI.Logic
+{
+    public delegate void DeviceScanErrorHandler(Exception exception);
+}

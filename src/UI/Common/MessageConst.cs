@@ -1,0 +1,7 @@
+namespace Lorsalix.App.UI.Common
+{
+    public class MessageConst
+    {
+        public const string UnknownError = "Unknown Error";
+    }
+}

@@ -1,0 +1,9 @@
+namespace Lorsalix.App.UI.WPF.Common
+{
+    public interface IAppWindowView : IAppView
+    {
+        void Show();
+
+        void Close();
+    }
+}

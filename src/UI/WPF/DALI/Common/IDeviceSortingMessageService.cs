@@ -1,0 +1,13 @@
+namespace Lorsalix.App.UI.WPF.DALI.Common
+{
+    public interface IDeviceSortingMessageService
+    {
+        bool? CheckIfTargetOn();
+
+        bool? CheckIfTargetCorrectlyAddressed();
+
+        void ShowEmpty();
+
+        void CancelSort();
+    }
+}

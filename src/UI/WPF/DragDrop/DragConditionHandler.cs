@@ -1,0 +1,4 @@
+namespace Lorsalix.App.UI.WPF.DragDrop
+{
+    public delegate void DragConditionHandler(IDragCondition dragInfo);
+}
