@@ -113,9 +113,9 @@ namespace Lorsalix.App.Common
           // This single-switch variant is classed as a sensor-type device, so IsCompatible applies
           // the sensor rules to it.
           return DaliConst.DEVICE_TYPE_SENSOR;
-        case (int)GTIN.SensorMod:
+        case (int)GTIN.SensorMOD:
           return DaliConst.DEVICE_TYPE_SENSOR_MOD;
-        case (int)GTIN.Sensor130:
+        case (int)GTIN.SensorPE:
           return DaliConst.DEVICE_TYPE_SENSOR_PE;
         default:
           return 0; // Unknown GTIN

@@ -3,7 +3,6 @@ using System.IO;
 using System.Management;
 using System.Text.RegularExpressions;
 
-using Lorsalix.App.Common.Interfaces;
 using Lorsalix.App.Common.Loggers;
 
 namespace Lorsalix.App.Common

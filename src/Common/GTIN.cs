@@ -10,10 +10,16 @@ namespace Lorsalix.App.Common
     public enum GTIN
     {
         // Switches
+        SingleSwitch = 46204001,
+        DoubleSwitch = 46204002,
+        QuadSwitch = 46204003,
         Switch31M = 46204004,
         InfraRed = 46204005,
         Sensor360 = 46204006,
         
+        DoubleSwitchNoLED = 46204007,
+        SingleSwitchWithSwitchModeLEDStatus = 46204009,
+
         // Misc
         DC0402 = 46204008,
         DC0202 = 46204011,

@@ -166,6 +166,7 @@ namespace Lorsalix.App.Common
                 {
                     _Status = value;
                     RaisePropertyChanged("Status");
+                    OnProgressStatusChanged?.Invoke(value);
                 }
             }
         }
@@ -200,6 +201,7 @@ namespace Lorsalix.App.Common
                     {
                         _PercentCompleted = value;
                         RaisePropertyChanged("PercentCompleted");
+                        OnProgressPercentCompletedChanged?.Invoke(value);
                     }
                 }
             }
@@ -217,6 +219,7 @@ namespace Lorsalix.App.Common
                 {
                     _IsProgressing = value;
                     RaisePropertyChanged("IsProgressing");
+                    OnProgressRunningChanged?.Invoke(value);
 
                     // Entering the progressing state always clears a previous interruption, so a
                     // new run starts uninterrupted.
@@ -386,7 +389,7 @@ namespace Lorsalix.App.Common
         /// Completes the progressing state.
         /// </summary>
         /// <param name="result">optional result such as success</param>
-        public void Complete(ActionStatus result = ActionStatus.None)
+        public void Complete(ActionStatus result = ActionStatus.Success)
         {
             lock (_SyncRoot)
             {

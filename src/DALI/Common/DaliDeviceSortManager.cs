@@ -107,7 +107,7 @@ namespace Lorsalix.App.DALI.Common
         protected void Finished(bool success = true)
         {
             string message = success ? "Addressing completed" : "Addressing failed or cancelled";
-            _TestResult.Complete(message, success ? ActionStatus.Success : ActionStatus.Failure);
+            _TestResult.Complete(message, success ? ActionStatus.Success : ActionStatus.Error);
             _MessageService.ShowEmpty();
             NotifyOnDeviceSortCompleted(success, message);
             IsSorting = false;
@@ -132,10 +132,11 @@ namespace Lorsalix.App.DALI.Common
         {
             if (TotalDevicesSorted < _TotalDevices)
             {
-                if (ShouldKeepOriginalAddresses)
+                if (ShouldKeepOriginalAddresses && !_UnsortedDevices.Any(dev => dev.Address == _CurrentTargetAddress))
                 {
                     AppLoggerService.DefaultService.Debug(string.Format("Non-identifiable device! Skipping device '{0:00}' during sorting..", _CurrentTargetAddress));
                     SkipCurrentTargetAddress();
+                    return;
                 }
 
                 var message = string.Format("{0} of {1} device addressed", TotalDevicesSorted, _TotalDevices);

@@ -30,24 +30,24 @@ namespace Lorsalix.App.IO.Common
         /// <returns></returns>
         void Close();
 
-        bool DaliSendM3(byte DaliLine, byte uHeader, byte btHigh, byte btMid, byte btLow, bool bForceRepeat, bool DataRead, out byte[] btMsg);
+        bool DaliSendM3(byte DaliLine, byte uHeader, byte btHigh, byte btMid, byte btLow, bool bForceRepeat, bool DataRead, ref byte[] btMsg);
         #endregion
 
 
         /// <summary>
         /// Send a Mode 1 Dali Command.
         /// </summary>
-        bool DaliSendM1(byte uHeader, byte btDataHi, byte btDataLo, bool bForceRepeat, bool DataRead, out byte[] btMsg);
+        bool DaliSendM1(byte uHeader, byte btDataHi, byte btDataLo, bool bForceRepeat, bool DataRead, ref byte[] btMsg);
 
         /// <summary>
         /// Send a Mode 1 raw Dali Command.
         /// </summary>
-        bool DaliSendM1Raw(byte uHeader, byte btAddrHi, byte btAddrMid, byte btAddrLow, byte btDataHi, byte btDataLo, out byte[] btMsg);
+        bool DaliSendM1Raw(byte uHeader, byte btAddrHi, byte btAddrMid, byte btAddrLow, byte btDataHi, byte btDataLo, ref byte[] btMsg);
 
         /// <summary>
         /// Return the CRC
         /// </summary>
-        void GetCrc(byte[] szString, out byte cCRC, int nLen);
+        void GetCrc(byte[] szString, ref byte cCRC, int nLen);
 
         /// <summary>
         /// Check if Mode 3 is supported
@@ -309,7 +309,7 @@ namespace Lorsalix.App.IO.Common
 
         void UserSequenceWrite(byte nLine, byte bAddress, byte Cmd1, byte Delay1, byte Cmd2, byte Delay2, byte Cmd3);
 
-        void UserSequenceRead(byte nLine, byte bAddress, out byte Cmd1, out byte Delay1, out byte Cmd2, out byte Delay2, out byte Cmd3);
+        void UserSequenceRead(byte nLine, byte bAddress, ref byte Cmd1, ref byte Delay1, ref byte Cmd2, ref byte Delay2, ref byte Cmd3);
 
         /// <summary>
         /// Reads the sensor target 1 value.
@@ -425,6 +425,6 @@ namespace Lorsalix.App.IO.Common
         /// <param name="Line">line connected to</param>
         void enhancedSet(byte Line, int dtr2_command_number, int dtr1_deviceAddress, int deviceFamily, int dtr, bool bDup = false);
 
-        bool enhancedQuery(byte Line, int dtr2_command_number, int dtr1_deviceAddress, int deviceFamily, int dtr, out byte[] btMsg);
+        bool enhancedQuery(byte Line, int dtr2_command_number, int dtr1_deviceAddress, int deviceFamily, int dtr, ref byte[] btMsg);
     }
 }
