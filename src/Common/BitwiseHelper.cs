@@ -123,7 +123,7 @@ namespace Lorsalix.App.Common
       int stored = number & mask;
       // Example: Store(255, 2, 4, 2) clears bits 4 and 5 to get 207, then ORs in 2 << 4 = 32,
       // giving 239.
-      stored = stored | (valueToStore << position);
+      stored = stored | ((valueToStore << position) & ~mask);
 
       return stored;
     }
