@@ -1,0 +1,37 @@
+using System.Threading;
+using Lorsalix.App.Common;
+using Xunit;
+
+namespace Lorsalix.App.Tests.Common
+{
+    public class RepetitiveTaskTests
+    {
+        [Fact]
+        public void StartRunsTheActionAtOnce()
+        {
+            int runs = 0;
+            var task = new RepetitiveTask(() => Interlocked.Increment(ref runs), 60000);
+            task.Start();
+            Assert.True(SpinWait.SpinUntil(() => runs == 1, 2000));
+            task.Stop();
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void RepeatsEachIntervalUntilStopped(bool includeTaskExecutionTime)
+        {
+            int runs = 0;
+            var task = new RepetitiveTask(() => Interlocked.Increment(ref runs), 30, includeTaskExecutionTime);
+            task.Start();
+            Assert.True(SpinWait.SpinUntil(() => runs >= 3, 3000));
+
+            task.Stop();
+            Assert.False(task.Running);
+            Thread.Sleep(60);
+            var stopped = runs;
+            Thread.Sleep(120);
+            Assert.Equal(stopped, runs);
+        }
+    }
+}
