@@ -58,15 +58,15 @@ namespace Lorsalix.App.Common
         public void Start(bool immediate = true)
         {
             var success = true;
+            // Running is set before the thread-pool task starts, so a Stop that comes first wins.
+            Running = true;
             // Start returns at once, and the immediate run and timer arming happen on a
             // thread-pool thread.
             System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
-                Running = true;
-
                 // The immediate run is skipped when the timer is already enabled, so calling Start
                 // again while running does not add an extra execution.
-                if (immediate && !Timer.Enabled)
+                if (immediate && !Timer.Enabled && Running)
                 {
                     success = ExecuteTask();
                 }
