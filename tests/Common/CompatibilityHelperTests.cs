@@ -10,8 +10,7 @@ namespace Lorsalix.App.Tests.Common
         private const int Below2 = 511, From2 = 512;
         private const int Single = (int)GTIN.SingleSwitch, Double = (int)GTIN.DoubleSwitch;
 
-        // Per DaliProperty in declaration order: single switch below 2.0 and from 2.0, then the
-        // same for the double switch ('1' = compatible).
+        // Per DaliProperty: single switch below and from 2.0, then double switch; '1' = compatible.
         private static readonly string[] Expected = { "0001", "0001", "1000", "0001", "0101", "0101" };
 
         private static char Bit(bool value) => value ? '1' : '0';

@@ -5,8 +5,7 @@ using Xunit;
 
 namespace Lorsalix.App.Tests.Common
 {
-    // Reads the test assembly's own config: tests/app.config, which the runner loads as
-    // Lorsalix.App.Tests.dll.config.
+    // Reads tests/app.config, loaded by the runner as Lorsalix.App.Tests.dll.config.
     [Collection("Static state")]
     public class ConfigurationManagerServiceTests
     {
@@ -21,8 +20,8 @@ namespace Lorsalix.App.Tests.Common
             Assert.Null(config.GetValueFromConfiguration<int>("Missing"));
         }
 
-        // Mono's ConfigurationManager.RefreshSection does nothing, so the stored values are read
-        // back the way the program reads them on its next start: in a fresh application domain.
+        // Mono's RefreshSection does nothing, so the values are read back as on the program's
+        // next start: in a fresh application domain.
         [Fact]
         public void StoredValuesReadBack()
         {

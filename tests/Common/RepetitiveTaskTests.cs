@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Threading;
 using Lorsalix.App.Common;
 using Xunit;
@@ -32,6 +33,17 @@ namespace Lorsalix.App.Tests.Common
             var stopped = runs;
             Thread.Sleep(120);
             Assert.Equal(stopped, runs);
+        }
+
+        [Fact]
+        public void StopRightAfterStartEndsIt()
+        {
+            int runs = 0;
+            var tasks = Enumerable.Range(0, 20).Select(_ => new RepetitiveTask(() => Interlocked.Increment(ref runs), 20)).ToList();
+            tasks.ForEach(t => { t.Start(); t.Stop(); });
+            Thread.Sleep(100);
+            Assert.InRange(runs, 0, tasks.Count); // at most the immediate runs
+            Assert.All(tasks, t => Assert.False(t.Running));
         }
     }
 }
