@@ -1,0 +1,3 @@
+USE [[DATABASENAME]]
+GO
+CREATE TABLE Old (Id int)

@@ -1,0 +1,1 @@
+CREATE TABLE B (Id int)

@@ -1,0 +1,3 @@
+CREATE TABLE C (Id int)
+GO
+RAISERROR('broken', 16, 1)

@@ -1,0 +1,1 @@
+RAISERROR('optional', 16, 1)
