@@ -33,7 +33,7 @@ namespace Lorsalix.App.Common
                 throw new ArgumentException("Path is not valid.", "path");
             }
 
-            if (path.StartsWith(UncPrefix) || path.Length < 2 || path[1] != ':' || !char.IsLetter(path[0]))
+            if (path.StartsWith(UncPrefix) || path.Length < 2 || path[1] != ':' || !char.IsLetter(path[0]) || Path.VolumeSeparatorChar != ':')
             {
                 return path;
             }
