@@ -17,7 +17,7 @@ namespace Lorsalix.App.DALI.Common
             }
             set
             {
-                if (_TargetLine != DaliLine.All && _TargetLine != value)
+                if (value != DaliLine.All && _TargetLine != value)
                 {
                     _TargetLine = value;
                     SendPropertyChanged(() => TargetLine);

@@ -88,7 +88,7 @@ namespace Lorsalix.App.DALI.Common
 
         public virtual void StartProgressing(string status, int progress)
         {
-            _CurrentProgressStatus.StartProgressing(status, 0, 0);            
+            _CurrentProgressStatus.StartProgressing(status, progress, 0);            
         }
 
         public virtual void StartProgressingAuto(string status)
