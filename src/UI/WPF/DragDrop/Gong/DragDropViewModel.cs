@@ -85,7 +85,7 @@ namespace Lorsalix.App.UI.WPF.DragDrop.Gong
         {
             if (OnDragOver != null)
             {
-                var dropConditionInfo = new DropCondition(dropInfo, Source, DragConditionInfo);
+                var dropConditionInfo = new DropCondition(dropInfo, DropDestination, DragConditionInfo);
 
                 OnDragOver(dropConditionInfo);
             }
@@ -99,7 +99,7 @@ namespace Lorsalix.App.UI.WPF.DragDrop.Gong
         {
             if (OnDrop != null)
             {
-                var dropConditionInfo = new DropCondition(dropInfo, Source, DragConditionInfo);
+                var dropConditionInfo = new DropCondition(dropInfo, DropDestination, DragConditionInfo);
 
                 OnDrop(dropConditionInfo);
             }
