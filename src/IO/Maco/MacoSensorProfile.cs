@@ -8,7 +8,7 @@ namespace Lorsalix.App.IO.Maco
   /// Represents a class to manage and inscapsulate the sensor profile device at Maco equipment level.
   /// </summary>
   [PartCreationPolicy(CreationPolicy.NonShared)]
-  [Export(typeof(IMacoSwitchProfile))]
+  [Export(typeof(IMacoSensorProfile))]
   public class MacoSensorProfile : BasePropertyAwareObject, IMacoSensorProfile
   {
     #region "Private fields"
