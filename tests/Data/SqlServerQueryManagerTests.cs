@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using Lorsalix.App.Common.Loggers;
 using Lorsalix.App.Data.SqlServer;
 using Stubs.SqlServer;
@@ -10,17 +9,6 @@ namespace Lorsalix.App.Tests.Data
     [Collection("Static state")]
     public class SqlServerQueryManagerTests
     {
-        private class Log : IAppLogger
-        {
-            public readonly ConcurrentQueue<string> Errors = new ConcurrentQueue<string>();
-            public void Trace(string message) { }
-            public void Debug(string message) { }
-            public void Info(string message) { }
-            public void Warn(string message) { }
-            public void Error(string message) => Errors.Enqueue(message);
-            public void Error(string message, Exception exception) => Errors.Enqueue(message + exception.Message);
-        }
-
         [Fact]
         public void IsReservedKeywordIgnoresCase()
         {
@@ -32,7 +20,7 @@ namespace Lorsalix.App.Tests.Data
         [Fact]
         public void ExecuteReturnsFalseAndLogsOnAFailingBatch()
         {
-            var log = new Log();
+            var log = new ErrorLog();
             using (var server = SqlServerStandIn.StartNew())
             using (var manager = new SqlServerQueryManager())
             {

@@ -90,16 +90,5 @@ namespace Lorsalix.App.Tests.IO
                 AppLoggerService.Initialise(old);
             }
         }
-
-        private class ErrorLog : IAppLogger
-        {
-            public readonly List<string> Errors = new List<string>();
-            public void Trace(string message) { }
-            public void Debug(string message) { }
-            public void Info(string message) { }
-            public void Warn(string message) { }
-            public void Error(string message) => Errors.Add(message);
-            public void Error(string message, Exception exception) => Errors.Add(message);
-        }
     }
 }

@@ -58,7 +58,7 @@ namespace Lorsalix.App.Tests.UI
             finally { AppLoggerService.Initialise(null); }
 
             Assert.Equal(new[] { "error:Address in use", "error:Unknown Error", "error:Unknown Error" }, service.Shown);
-            Assert.Equal(new Exception[] { other, unfriendly }, log.Errors);
+            Assert.Equal(new Exception[] { other, unfriendly }, log.Exceptions);
         }
 
         [Fact]

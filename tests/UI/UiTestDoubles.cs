@@ -53,15 +53,4 @@ namespace Lorsalix.App.Tests.UI
             try { action(); } finally { SetSynchronizationContext(old); }
         }
     }
-
-    public class ErrorLog : IAppLogger
-    {
-        public readonly List<Exception> Errors = new List<Exception>();
-        public void Trace(string message) { }
-        public void Debug(string message) { }
-        public void Info(string message) { }
-        public void Warn(string message) { }
-        public void Error(string message) { }
-        public void Error(string message, Exception exception) => Errors.Add(exception);
-    }
 }

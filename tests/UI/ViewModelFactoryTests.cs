@@ -41,7 +41,7 @@ namespace Lorsalix.App.Tests.UI
                     Assert.Null(new Factory(container).Get<UserPromptViewModel>());
             }
             finally { AppLoggerService.Initialise(null); }
-            Assert.Single(log.Errors);
+            Assert.Single(log.Exceptions);
         }
 
         [Fact]
