@@ -8,7 +8,7 @@ namespace Lorsalix.App.Tests.DALI
         [Fact]
         public void EmergencyQueryResultDescribesItself()
         {
-            var result = new ExtendedQueryResult { DeviceType = 1, Query = 0xF1, Result = 21 };
+            var result = new ExtendedQueryResult { DeviceType = 1, Query = 0xF1, Result = 127 };
             Assert.Equal("Battery Charge", result.QueryDescription);
             Assert.Equal("Medium", result.ResultDescription);
             Assert.False(result.IsEditable);
@@ -16,7 +16,7 @@ namespace Lorsalix.App.Tests.DALI
 
             result.Query = 0xF6;
             Assert.Equal("Emergency Level", result.QueryDescription);
-            Assert.Equal("21", result.ResultDescription);
+            Assert.Equal("127", result.ResultDescription);
             Assert.True(result.IsEditable);
         }
 
@@ -32,6 +32,7 @@ namespace Lorsalix.App.Tests.DALI
             Assert.Equal("Reserved", ExtendedQueryHelper.GetCommandText(1, 0x05));
 
             Assert.Equal("Not Supported", ExtendedQueryHelper.GetValueText(1, 0xF1, 0xFF));
+            Assert.Equal("Empty", ExtendedQueryHelper.GetValueText(1, 0xF1, 0));
             Assert.Equal("Full", ExtendedQueryHelper.GetValueText(1, 0xF1, 254));
             Assert.Equal("20 min(s)", ExtendedQueryHelper.GetValueText(1, 0xF3, 10));
             Assert.Equal(">1016 hours", ExtendedQueryHelper.GetValueText(1, 0xF5, 0xFF));
@@ -51,7 +52,10 @@ namespace Lorsalix.App.Tests.DALI
             Assert.True(result.IsClearable);
 
             result.Dtr = 1;
+            result.HighValue = 1;
+            result.LowValue = 2;
             Assert.Equal("Next Function Test", result.QueryDescription);
+            Assert.Equal("64.50 hour(s)", result.ResultDescription);
             Assert.False(result.IsEditable);
             Assert.False(result.IsClearable);
         }

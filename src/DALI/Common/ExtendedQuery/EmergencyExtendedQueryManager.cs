@@ -211,7 +211,7 @@ namespace Lorsalix.App.DALI.Common.ExtendedQuery
                             return "Not Supported";
                         }
 
-                        var level = (byte)(value / 7);
+                        var level = (byte)(value * 7 / 255);
 
                         switch (level)
                         {
@@ -280,7 +280,7 @@ namespace Lorsalix.App.DALI.Common.ExtendedQuery
                 case 0x02:
                 case 0x03:
                     {
-                        var result = ((highValue*256) + lowValue)*100/4.0;
+                        var result = ((highValue*256) + lowValue)/4.0;
 
                         return string.Format("{0:0.00} hour(s)", result);
                     }
