@@ -38,7 +38,7 @@ namespace Lorsalix.App.Common
     protected void Parse(Version version)
     {
       VersionNo = string.Format("{0}.{1}.{2}", version.Major, version.Minor, version.Build);
-      BuildNo = Convert.ToString(version.Revision);
+      BuildNo = version.Revision < 0 ? string.Empty : Convert.ToString(version.Revision);
     }
 
     #endregion

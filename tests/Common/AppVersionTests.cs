@@ -15,6 +15,12 @@ namespace Lorsalix.App.Tests.Common
         }
 
         [Fact]
+        public void VersionWithoutRevisionShowsNoBuild()
+        {
+            Assert.Equal("1.2.3", new AppVersion("1.2.3").ToString());
+        }
+
+        [Fact]
         public void CompareToIgnoresRevisionCompleteCompareToDoesNot()
         {
             var a = new AppVersion("1.2.3.4");
