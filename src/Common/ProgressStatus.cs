@@ -393,6 +393,9 @@ namespace Lorsalix.App.Common
         {
             lock (_SyncRoot)
             {
+                // The flag is cleared before the status because the Status setter ignores changes
+                // while IsInterrupted is true.
+                IsInterrupted = false;
                 // Resets the visible state to idle: no status, not running, 0 percent.
                 Status = string.Empty;
                 IsProgressing = false;
@@ -401,7 +404,6 @@ namespace Lorsalix.App.Common
                 // Stops the timer so automatic mode cannot keep moving the bar after completion.
                 _AutoIncrementTask.Stop();
 
-                IsInterrupted = false;
                 Result = result;
             }
         }

@@ -47,9 +47,10 @@ namespace Lorsalix.App.Tests.Common
             Assert.True(progress.IsInterrupted);
             Assert.Equal("Stopping..", progress.Status);
 
-            progress.Complete(ActionStatus.Error);
+            progress.Complete(ActionStatus.Warning);
             Assert.False(progress.IsInterrupted);
-            Assert.Equal(ActionStatus.Error, progress.Result);
+            Assert.Equal("", progress.Status);
+            Assert.Equal(ActionStatus.Warning, progress.Result);
         }
 
         [Fact]
