@@ -24,7 +24,7 @@ namespace Lorsalix.App.Common
     public class RepetitiveTask : IRepetitiveTask
     {
         /// <summary>
-        /// One timer per instance, created with the constructor interval and switched on and off
+        /// One timer per instance, armed by Start with the current Interval and switched on and off
         /// through Enabled.
         /// </summary>
         private Timer Timer;
@@ -75,6 +75,7 @@ namespace Lorsalix.App.Common
                 // meanwhile, the timer is never armed.
                 if (success && Running)
                 {
+                    Timer.Interval = Interval;
                     Timer.Enabled = true;
                 }
             });

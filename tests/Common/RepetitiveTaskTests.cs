@@ -36,6 +36,17 @@ namespace Lorsalix.App.Tests.Common
         }
 
         [Fact]
+        public void StartUsesTheIntervalSetSinceConstruction()
+        {
+            int runs = 0;
+            IRepetitiveTask task = new RepetitiveTask(() => Interlocked.Increment(ref runs), 1000);
+            task.Interval = 50;
+            task.Start();
+            Assert.True(SpinWait.SpinUntil(() => runs >= 4, 900));
+            task.Stop();
+        }
+
+        [Fact]
         public void StopRightAfterStartEndsIt()
         {
             int runs = 0;
