@@ -108,8 +108,13 @@ namespace Lorsalix.App.UI.WPF.Service
 
         protected virtual void _ShowError(object owner, string message)
         {
-            // Errors use the standard WPF MessageBox, while the other dialogs use the Xceed one.
-            System.Windows.MessageBox.Show(owner as Window, message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+            // Errors use the standard WPF MessageBox, while the other dialogs use the Xceed one. Its
+            // owner overloads throw for a null owner, so without a Window the box is unowned.
+            var window = owner as Window;
+            if (window != null)
+                System.Windows.MessageBox.Show(window, message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+            else
+                System.Windows.MessageBox.Show(message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
         }
 
         public void ShowMessage(object owner, string message)
