@@ -1,12 +1,14 @@
 using System;
 using System.IO;
+using System.Text;
+using System.Threading;
 using Lorsalix.App.UI.Common;
 using Xunit;
 
 namespace Lorsalix.App.Tests.UI
 {
-    // Playing itself is not run: Mono's SoundPlayer loads the stream on a pool thread after Play
-    // has closed it (the process dies), and without a sound device it loops for ever.
+    // The machine has no sound device, so what is played is silent: the tests check the arguments
+    // and that playing leaves the process running.
     public class AudioPlayerTests
     {
         [Fact]
@@ -19,6 +21,85 @@ namespace Lorsalix.App.Tests.UI
             Assert.Throws<ArgumentOutOfRangeException>(() => player.Play(missing, 0));
             Assert.Throws<ArgumentOutOfRangeException>(() => player.Play(new MemoryStream(), 0));
             Assert.Throws<ArgumentNullException>(() => player.Play((Stream)null));
+        }
+
+        [Fact]
+        public void Play_AWavFromAFileAndFromAStreamLeavesTheProcessRunning()
+        {
+            // Without a sound device Mono's player never ends a sound, so the plays run in a domain
+            // of their own, whose unloading stops them.
+            var domain = AppDomain.CreateDomain("Audio", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                var plays = (Plays)domain.CreateInstanceAndUnwrap(typeof(Plays).Assembly.FullName, typeof(Plays).FullName);
+                Assert.False(plays.ReadAfterClose());
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        class Plays : MarshalByRefObject
+        {
+            // Under Mono a read of the closed stream ends the process outside a test's domain.
+            public bool ReadAfterClose()
+            {
+                var wav = SilentWav();
+                var file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".wav");
+                File.WriteAllBytes(file, wav);
+                var stream = new ClosedReadWatchingStream(wav);
+                var player = new AudioPlayer();
+
+                player.Play(file, 2);
+                player.Play(stream, 3);
+                Thread.Sleep(500);
+                File.Delete(file);
+                return stream.ReadAfterClose;
+            }
+        }
+
+        class ClosedReadWatchingStream : MemoryStream
+        {
+            bool _Closed;
+
+            public ClosedReadWatchingStream(byte[] buffer) : base(buffer) { }
+
+            public bool ReadAfterClose { get; private set; }
+
+            public override int Read(byte[] buffer, int offset, int count)
+            {
+                ReadAfterClose |= _Closed;
+                return base.Read(buffer, offset, count);
+            }
+
+            protected override void Dispose(bool disposing)
+            {
+                _Closed = true;
+                base.Dispose(disposing);
+            }
+        }
+
+        // 8 kHz, 8-bit mono PCM, 800 samples of silence.
+        static byte[] SilentWav()
+        {
+            var stream = new MemoryStream();
+            var writer = new BinaryWriter(stream);
+            writer.Write(Encoding.ASCII.GetBytes("RIFF"));
+            writer.Write(36 + 800);
+            writer.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
+            writer.Write(16);
+            writer.Write((short)1);
+            writer.Write((short)1);
+            writer.Write(8000);
+            writer.Write(8000);
+            writer.Write((short)1);
+            writer.Write((short)8);
+            writer.Write(Encoding.ASCII.GetBytes("data"));
+            writer.Write(800);
+            for (var i = 0; i < 800; i++)
+                writer.Write((byte)128);
+            return stream.ToArray();
         }
     }
 }

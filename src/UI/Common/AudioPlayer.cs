@@ -32,6 +32,7 @@ namespace Lorsalix.App.UI.Common
             using (soundStream)
             {
                 _Player.Stream = soundStream;
+                _Player.Load();
 
                 while (CurrentLoop++ < MaxLoop)
                 {
