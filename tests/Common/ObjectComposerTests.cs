@@ -5,6 +5,7 @@ using Xunit;
 
 namespace Lorsalix.App.Tests.Common
 {
+    [Collection("Static state")]
     public class ObjectComposerTests
     {
         [Export]
