@@ -8,7 +8,7 @@ using Xunit;
 namespace Lorsalix.App.Tests.UI
 {
     // The machine has no sound device, so what is played is silent: the tests check the arguments
-    // and that playing leaves the process running.
+    // and that a play never reads its stream after closing it.
     public class AudioPlayerTests
     {
         [Fact]
