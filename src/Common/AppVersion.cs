@@ -37,7 +37,7 @@ namespace Lorsalix.App.Common
 
     protected void Parse(Version version)
     {
-      VersionNo = string.Format("{0}.{1}.{2}", version.Major, version.Minor, version.Build);
+      VersionNo = string.Format("{0}.{1}.{2}", version.Major, version.Minor, Math.Max(version.Build, 0));
       BuildNo = version.Revision < 0 ? string.Empty : Convert.ToString(version.Revision);
     }
 
@@ -74,8 +74,8 @@ namespace Lorsalix.App.Common
 
     public int CompareTo(AppVersion other)
     {
-      Version majorMinor1 = new Version(OriginalVersion.Major, OriginalVersion.Minor, OriginalVersion.Build);
-      Version majorMinor2 = new Version(other.OriginalVersion.Major, other.OriginalVersion.Minor, other.OriginalVersion.Build);
+      Version majorMinor1 = new Version(OriginalVersion.Major, OriginalVersion.Minor, Math.Max(OriginalVersion.Build, 0));
+      Version majorMinor2 = new Version(other.OriginalVersion.Major, other.OriginalVersion.Minor, Math.Max(other.OriginalVersion.Build, 0));
 
       return majorMinor1.CompareTo(majorMinor2);
     }

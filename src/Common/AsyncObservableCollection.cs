@@ -1,8 +1,8 @@
 /*
  * Extends ObservableCollection so that its change events are raised on the UI synchronization
  * context it captures at construction, which lets worker threads change a WPF-bound list.
- * Collection changes are dispatched synchronously under a private lock, and property changes are
- * posted asynchronously. With monitoring on, the collection subscribes to the PropertyChanged
+ * Collection changes from worker threads are dispatched synchronously under a private lock, and
+ * property changes are posted asynchronously. With monitoring on, the collection subscribes to the PropertyChanged
  * event of each item that arrives through a change notification, re-raises those events as its
  * own, and unsubscribes from items on removal and clear. InsertRange adds a batch without per-item
  * events and then raises one Reset.
@@ -59,9 +59,13 @@ namespace Lorsalix.App.Common
       bool lockTaken = false;
       try
       {
-        // The lock serialises notifications coming from several threads. Because Send blocks, the
-        // lock is held until the UI thread has finished handling the change.
-        Monitor.Enter(this._SyncRoot, ref lockTaken);
+        // The lock serialises notifications coming from worker threads. Because Send blocks, the
+        // lock is held until the UI thread has finished handling the change, so the UI thread
+        // itself never takes it: it would wait for a worker that waits for it.
+        if (this._SynchronizationContext == null || SynchronizationContext.Current != this._SynchronizationContext)
+        {
+          Monitor.Enter(this._SyncRoot, ref lockTaken);
+        }
 
         if (SynchronizationContext.Current == this._SynchronizationContext)
         {

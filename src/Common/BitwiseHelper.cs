@@ -68,8 +68,8 @@ namespace Lorsalix.App.Common
     public static int GetBit(int number, int position)
     {
       // Shifting back moves the isolated bit down to position 0. Example: GetBit(6, 1) is (6 & 2)
-      // >> 1 = 1.
-      return (number & (1 << position)) >> position;
+      // >> 1 = 1. The shift is done unsigned, so bit 31 of a negative number also gives 1.
+      return (int)((uint)(number & (1 << position)) >> position);
     }
 
     /// <summary>
@@ -150,9 +150,9 @@ namespace Lorsalix.App.Common
     {
       var bitchars = new List<char>();
 
-      // Zero never enters the loop and gives an empty string. Other values have no leading zeros,
-      // so 5 gives "101".
-      while (number != 0)
+      // The loop runs at least once, so zero gives "0". Other values have no leading zeros, so 5
+      // gives "101".
+      do
       {
         char nextchar = ((number & 1) == 1) ? '1' : '0';
         bitchars.Add(nextchar);
@@ -160,6 +160,7 @@ namespace Lorsalix.App.Common
         // steps instead of being sign-filled forever.
         number = (int)((uint)number >> 1);
       }
+      while (number != 0);
 
       // Reverse the char array, because the following two reasons: 
       // 1. least significant bits are at the end of the array/right of the bit string

@@ -23,12 +23,12 @@ namespace Lorsalix.App.Common
       var firmwareNoText = string.Format("{0}.{1:000}", firmwareNo / 256, firmwareNo & 255);
 
       double firmwareNoDecimal;
-      // Reparsing as a double lets "0.0##" drop trailing zeros. 0x0802 stays "8.002", 0x0800
-      // becomes "8.0", and module 80 ("8.080") becomes "8.08".
+      // Reparsing as a double lets a zero module shrink to "8.0" (0x0800). Any other module keeps
+      // its three digits, so module 80 stays "8.080" and parses back as 80.
       if (double.TryParse(firmwareNoText, NumberStyles.Float, CultureInfo.InvariantCulture, out firmwareNoDecimal))
       {
         // remove pointless zeroes on the end
-        return firmwareNoDecimal.ToString("0.0##", CultureInfo.InvariantCulture);
+        return firmwareNoDecimal.ToString((firmwareNo & 255) == 0 ? "0.0" : "0.000", CultureInfo.InvariantCulture);
       }
       else // if (somehow) cannot be converted into decimal, just display in string mode
       {

@@ -94,6 +94,9 @@ namespace Lorsalix.App.Common
                 // from other threads.
                 lock (_SyncRoot)
                 {
+                    // A tick that waited for the lock while Complete ran finds the progress idle.
+                    if (!_IsProgressing) return;
+
                     var value = _PercentCompleted + IncrementValue;
                     PercentCompleted = value > MaxProgressValue ? MinProgressValue : value;
                 }

@@ -57,6 +57,7 @@ namespace Lorsalix.App.Common
             else
             {
                 this._Event.WaitOne(timeout);
+                this.IsWaiting = false;
             }
         }
 

@@ -28,6 +28,8 @@ namespace Lorsalix.App.Tests.Common
             Assert.Equal(0, a.CompareTo(b));
             Assert.True(a.CompleteCompareTo(b) < 0);
             Assert.True(new AppVersion("1.2.4.0").CompareTo(b) > 0);
+            Assert.True(new AppVersion("1.2").CompareTo(b) < 0);
+            Assert.Equal(0, new AppVersion("1.2").CompareTo(new AppVersion("1.2.0.7")));
         }
 
         [Fact]

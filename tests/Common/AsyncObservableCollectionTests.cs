@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Threading;
+using System.Threading.Tasks;
 using Lorsalix.App.Common;
 using Lorsalix.App.DALI.Common.ExtendedQuery;
 using Xunit;
@@ -17,6 +18,7 @@ namespace Lorsalix.App.Tests.Common
         private sealed class UiContext : SynchronizationContext
         {
             public readonly BlockingCollection<Action> Queue = new BlockingCollection<Action>();
+            public readonly ManualResetEventSlim Sent = new ManualResetEventSlim();
             public readonly Thread Thread;
 
             public UiContext()
@@ -35,6 +37,7 @@ namespace Lorsalix.App.Tests.Common
             {
                 var done = new ManualResetEventSlim();
                 Queue.Add(() => { try { d(state); } finally { done.Set(); } });
+                Sent.Set();
                 done.Wait();
             }
         }
@@ -61,6 +64,18 @@ namespace Lorsalix.App.Tests.Common
             items.CollectionChanged += (s, e) => raisedOn = Thread.CurrentThread;
             items.Add(new ExtendedQueryResult());
             Assert.Same(_ui.Thread, raisedOn);
+        }
+
+        [Fact]
+        public void ChangesFromAWorkerAndTheUiThreadAtOnceBothFinish()
+        {
+            var items = Collection(false);
+            var uiAdded = new ManualResetEventSlim();
+            _ui.Post(_ => { _ui.Sent.Wait(2000); items.Add(new ExtendedQueryResult()); uiAdded.Set(); }, null);
+            var worker = Task.Run(() => items.Add(new ExtendedQueryResult()));
+            Assert.True(uiAdded.Wait(2000));
+            Assert.True(worker.Wait(2000));
+            Assert.Equal(2, items.Count);
         }
 
         [Fact]

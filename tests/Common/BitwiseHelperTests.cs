@@ -41,7 +41,7 @@ namespace Lorsalix.App.Tests.Common
         public void ToBitStringPutsBitZeroRightmost()
         {
             Assert.Equal("101", BitwiseHelper.ToBitString(5));
-            Assert.Equal("", BitwiseHelper.ToBitString(0));
+            Assert.Equal("0", BitwiseHelper.ToBitString(0));
             Assert.Equal(new string('1', 32), BitwiseHelper.ToBitString(-1));
         }
     }

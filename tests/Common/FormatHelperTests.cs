@@ -15,10 +15,13 @@ namespace Lorsalix.App.Tests.Common
         }
 
         [Fact]
-        public void FirmwareTextDropsTrailingZeros()
+        public void FirmwareTextDropsOnlyAZeroModule()
         {
             Assert.Equal("8.0", FormatHelper.GetDeviceFirmwareText(0x0800));
-            Assert.Equal("8.08", FormatHelper.GetDeviceFirmwareText(0x0850));
+            var text = FormatHelper.GetDeviceFirmwareText(0x0850);
+            Assert.Equal("8.080", text);
+            Assert.True(FormatHelper.TryParseFirmwareNo(text, out var no));
+            Assert.Equal(0x0850, no);
         }
 
         [Fact]

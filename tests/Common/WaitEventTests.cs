@@ -27,6 +27,7 @@ namespace Lorsalix.App.Tests.Common
             var waiter = new WaitEvent();
             var waiting = Task.Run(() => waiter.Wait(50));
             Assert.Same(waiting, await Task.WhenAny(waiting, Task.Delay(2000)));
+            Assert.False(waiter.IsWaiting);
             Assert.Throws<ArgumentOutOfRangeException>(() => waiter.Wait(-1));
         }
     }

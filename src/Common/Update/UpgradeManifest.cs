@@ -168,7 +168,7 @@ namespace Lorsalix.App.Common.Update
         {
             var updateSteps = GetStepsRequired(fromVersion, toVersion);
 
-            if (updateSteps != null)
+            if (updateSteps != null && updateSteps.Length > 0)
             {
                 var warningList = updateSteps.Where(step => step.Actions != null).SelectMany(step => step.Actions).Select(action => action.GetWarningMessages()).Where(msg => !string.IsNullOrEmpty(msg)).ToList();
                 warningMessage = string.Join(Environment.NewLine, warningList);
