@@ -72,28 +72,38 @@ namespace Lorsalix.App.DALI.Common
 
             if (TryLock())
             {
-                IsSorting = true;
-                TotalDevicesSorted = 0;
-
-                if (_DeviceManager != null)
+                try
                 {
-                    AppLoggerService.DefaultService.Debug(string.Format("Starting sort on {0}..", line));
+                    IsSorting = true;
+                    TotalDevicesSorted = 0;
 
-                    _DeviceManager.Line = line;
-                    _UnsortedDevices = new List<IDALIDevice>();
-                    _SelectedLine = line;
+                    if (_DeviceManager != null)
+                    {
+                        AppLoggerService.DefaultService.Debug(string.Format("Starting sort on {0}..", line));
 
-                    _StartTargetAddress = _CurrentTargetAddress = startTargetAddress;
-                    _TestResult = testResult;
-                    _UnsortedDevices = unsortedDevices;
-                    _TotalDevices = (byte)_UnsortedDevices.Count;
-                    _FreeAddress = _DeviceManager.GetECGNextFreeAddress(true);
+                        _DeviceManager.Line = line;
+                        _UnsortedDevices = new List<IDALIDevice>();
+                        _SelectedLine = line;
 
-                    Start();
+                        _StartTargetAddress = _CurrentTargetAddress = startTargetAddress;
+                        _TestResult = testResult;
+                        _UnsortedDevices = unsortedDevices;
+                        _TotalDevices = (byte)_UnsortedDevices.Count;
+                        _FreeAddress = _DeviceManager.GetECGNextFreeAddress(true);
+
+                        Start();
+                    }
+                    else if (_DeviceManager == null)
+                    {
+                        throw new ArgumentNullException("deviceManager");
+                    }
                 }
-                else if (_DeviceManager == null)
+                catch
                 {
-                    throw new ArgumentNullException("deviceManager");
+                    // A sort that fails releases the lock, so that a later sort can run.
+                    IsSorting = false;
+                    Unlock();
+                    throw;
                 }
             }
         }
