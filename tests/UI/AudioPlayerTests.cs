@@ -7,8 +7,8 @@ using Xunit;
 
 namespace Lorsalix.App.Tests.UI
 {
-    // The machine has no sound device, so what is played is silent: the tests check the arguments
-    // and that a play never reads its stream after closing it.
+    // The machine has no sound device, so the sound goes to ALSA's null device: the tests check the
+    // arguments and that a play never reads its stream after closing it.
     public class AudioPlayerTests
     {
         [Fact]
@@ -45,6 +45,10 @@ namespace Lorsalix.App.Tests.UI
             // Under Mono a read of the closed stream ends the process outside a test's domain.
             public bool ReadAfterClose()
             {
+                // With no device a loop that waits for its sound to end would wait for good.
+                var alsa = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".conf");
+                File.WriteAllText(alsa, "pcm.!default { type null }");
+                Environment.SetEnvironmentVariable("ALSA_CONFIG_PATH", alsa);
                 var wav = SilentWav();
                 var file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".wav");
                 File.WriteAllBytes(file, wav);
@@ -55,6 +59,7 @@ namespace Lorsalix.App.Tests.UI
                 player.Play(stream, 3);
                 Thread.Sleep(500);
                 File.Delete(file);
+                File.Delete(alsa);
                 return stream.ReadAfterClose;
             }
         }

@@ -36,7 +36,12 @@ namespace Lorsalix.App.UI.Common
 
                 while (CurrentLoop++ < MaxLoop)
                 {
-                    _Player.Play();
+                    // Play returns at once and a later call cuts the sound short, so each loop but
+                    // the last waits for the sound to end.
+                    if (CurrentLoop < MaxLoop)
+                        _Player.PlaySync();
+                    else
+                        _Player.Play();
                 }
             }
         }

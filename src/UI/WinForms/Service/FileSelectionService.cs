@@ -36,6 +36,7 @@ namespace Lorsalix.App.UI.WinForms.Service
                 };
             }
 
+            folderSelection.Dispose();
             return selectionResult;
         }
 
@@ -79,6 +80,7 @@ namespace Lorsalix.App.UI.WinForms.Service
                 };
             }
 
+            fileSelection.Dispose();
             return selectionResult;
         }
 
