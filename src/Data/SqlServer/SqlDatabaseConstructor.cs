@@ -118,7 +118,8 @@ namespace Lorsalix.App.Data.SqlServer
                 var dataSource = action.Scripts.First();
 
                 var initialisationScript = manifest.GetResource(dataSource.ScriptName) as string;
-                connectionInfo.DatabaseName = "master";
+                // A copy for the master database, so the caller's connection info keeps its database
+                connectionInfo = new SqlServerConnectionInfo { ServerName = connectionInfo.ServerName, DatabaseName = "master", UserName = connectionInfo.UserName, Password = connectionInfo.Password, IsIntegratedSecurity = connectionInfo.IsIntegratedSecurity };
 
                 if (string.IsNullOrEmpty(initialisationScript))
                 {
