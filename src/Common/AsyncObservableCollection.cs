@@ -2,9 +2,9 @@
  * Extends ObservableCollection so that its change events are raised on the UI synchronization
  * context it captures at construction, which lets worker threads change a WPF-bound list.
  * Collection changes from worker threads are dispatched synchronously under a private lock, and
- * property changes are posted asynchronously. With monitoring on, the collection subscribes to the PropertyChanged
- * event of each item that arrives through a change notification, re-raises those events as its
- * own, and unsubscribes from items on removal and clear. InsertRange adds a batch without per-item
+ * property changes are posted asynchronously. With monitoring on, the collection subscribes to
+ * the PropertyChanged event of each item that arrives through a change notification, re-raises
+ * those events as its own, and unsubscribes from items on removal and clear. InsertRange adds a batch without per-item
  * events and then raises one Reset.
  */
 using System.Collections;
