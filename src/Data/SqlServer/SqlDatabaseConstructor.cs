@@ -84,8 +84,8 @@ namespace Lorsalix.App.Data.SqlServer
             }
 
             // Check if the database file path already contains a file with the same name
-            var databaseFilePath2 = string.Format("{0}/{1}.mdf", databaseFilePath, databaseName);
-            if (this._FileSystemHelper.IsFileExists(databaseFilePath2))
+            var mdfFilePath = string.Format("{0}/{1}.mdf", databaseFilePath, databaseName);
+            if (this._FileSystemHelper.IsFileExists(mdfFilePath))
             {
                 throw new AppException(string.Format("Unable to create the database file. A file with the same name already exist. Please check again."), true);
             }
@@ -237,10 +237,10 @@ namespace Lorsalix.App.Data.SqlServer
                                 foreach (var r in step.Actions)
                                 {
                                     // Execute only DataUpdateAction
-                                    var dateScript = r as DataUpdateAction;
-                                    if (dateScript != null)
+                                    var dataAction = r as DataUpdateAction;
+                                    if (dataAction != null)
                                     {
-                                        if (!ExecuteAllActions(dateScript, manifest))
+                                        if (!ExecuteAllActions(dataAction, manifest))
                                         {
                                             // Rollback on failure
                                             _QueryManager.Rollback();
