@@ -80,14 +80,14 @@ namespace Lorsalix.App.Data.SqlServer
             // Check if the database path exists
             if (!this._FileSystemHelper.IsDirectoryExists(databaseFilePath))
             {
-                throw new AppException(string.Format("The specified directory does not exist. Please check again."), true);
+                throw new AppException("The specified directory does not exist. Please check again.", true);
             }
 
             // Check if the database file path already contains a file with the same name
             var mdfFilePath = string.Format("{0}/{1}.mdf", databaseFilePath, databaseName);
             if (this._FileSystemHelper.IsFileExists(mdfFilePath))
             {
-                throw new AppException(string.Format("Unable to create the database file. A file with the same name already exist. Please check again."), true);
+                throw new AppException("Unable to create the database file. A file with the same name already exist. Please check again.", true);
             }
 
             // Validate install point
