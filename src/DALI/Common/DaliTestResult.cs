@@ -11,7 +11,7 @@ namespace Lorsalix.App.DALI.Common
 
         private IProgressStatus _CurrentProgressStatus;
 
-        private readonly bool _BOptional = false;
+        private readonly bool _IsOptional = false;
         
         public DaliTestResult()
         {
@@ -28,7 +28,7 @@ namespace Lorsalix.App.DALI.Common
         public DaliTestResult(string taskTitle, bool optional)
         {
             _CurrentProgressStatus = new ProgressStatus(taskTitle);
-            _BOptional = optional;
+            _IsOptional = optional;
             IsSelectedForOptional = true;
         }        
 
@@ -64,7 +64,7 @@ namespace Lorsalix.App.DALI.Common
         {
             get
             {
-                return _BOptional;
+                return _IsOptional;
             }
         }
 
