@@ -30,7 +30,7 @@ namespace Lorsalix.App.DALI.Common
         {
             get
             {
-                return _TargetLine == default(DaliLine) ? "A" : "B";
+                return _TargetLine == DaliLine.LineA ? "A" : "B";
             }
         }
 
