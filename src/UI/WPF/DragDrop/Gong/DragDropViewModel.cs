@@ -5,6 +5,7 @@
  * was dragged and from which source. Dropped clears the field when the drag ends.
  */
 using System.ComponentModel.Composition;
+using System.Linq;
 using GongSolutions.Wpf.DragDrop;
 
 namespace Lorsalix.App.UI.WPF.DragDrop.Gong
@@ -31,7 +32,7 @@ namespace Lorsalix.App.UI.WPF.DragDrop.Gong
 
         #endregion
 
-        #region IDragCloneAware Members
+        #region IDragAware and IDropAware Members
 
         public DragConditionHandler OnStartDrag { get; set; }
         public DropConditionHandler OnDropped { get; set; }
@@ -48,13 +49,13 @@ namespace Lorsalix.App.UI.WPF.DragDrop.Gong
             {
                 // Example: with one selected item, Data becomes that item itself rather than the
                 // collection; with three, Data is left as the library set it.
-                int selectedItems = System.Linq.Enumerable.Count(System.Linq.Enumerable.Cast<object>(dragInfo.SourceItems));
+                int selectedItems = dragInfo.SourceItems.Cast<object>().Count();
 
                 #region if selected only one device
 
                 if (selectedItems == 1)
                 {
-                    dragInfo.Data = System.Linq.Enumerable.First(System.Linq.Enumerable.Cast<object>(dragInfo.SourceItems));
+                    dragInfo.Data = dragInfo.SourceItems.Cast<object>().First();
                 }
                 #endregion
 
