@@ -61,9 +61,7 @@ namespace Lorsalix.App.UI.Common
             MaxLoop = loop;
             CurrentLoop = 0;
 
-            Stream path = File.OpenRead(soundFileName);
-
-            Play(path, loop);
+            Play(File.OpenRead(soundFileName), loop);
         }
     }
 }
