@@ -20,10 +20,7 @@ namespace Lorsalix.App.UI.WPF.Common
 
             IAppDataModel viewModel = Create(viewModelType);
 
-            T instance;
-            instance = viewModel as T;
-
-            return instance;
+            return viewModel as T;
         }
 
         private IAppDataModel Create(Type viewModelType)

@@ -86,16 +86,12 @@ namespace Lorsalix.App.UI.WinForms.Service
 
         public FileSelectionResult ShowExistingFileSelection(string selectedFile, string filter)
         {
-            FileSelectionResult result = DoShowFileSelection(selectedFile, filter, "");
-
-            return result;
+            return DoShowFileSelection(selectedFile, filter, "");
         }
 
         public FileSelectionResult ShowFileSelection(string initialDirectory, string filter)
         {
-            FileSelectionResult result = DoShowFileSelection(string.Empty, filter, initialDirectory);
-
-            return result;
+            return DoShowFileSelection(string.Empty, filter, initialDirectory);
         }
     }
 }
