@@ -260,7 +260,7 @@ namespace Lorsalix.App.UI.WPF.Service
             else
             {
                 AppLoggerService.DefaultService.Error("Generic Error.", ex);
-                ShowError(owner, "Unknown Error");
+                ShowError(owner, MessageConst.UnknownError);
             }
         }
 
