@@ -18,23 +18,15 @@ namespace Lorsalix.App.Common
         
         public T Get<T>() where T : class
         {
-            var viewModelType = typeof(T);            
-
-            var viewModel = Create(viewModelType);
-
-            return viewModel as T;
+            return Create(typeof(T)) as T;
         }
 
         public T Get<T>(string contractName) where T : class
         {
-            var viewModelType = typeof(T);
-
-            var viewModel = Create(viewModelType, contractName);
-
-            return viewModel as T;
+            return Create(typeof(T), contractName) as T;
         }
 
-        private object Create(Type viewModelType, string contractName = "")
+        private object Create(Type partType, string contractName = "")
         {
             object instance = null;
             
@@ -58,7 +50,7 @@ namespace Lorsalix.App.Common
 
                 if (methodInfo != null)
                 {
-                    var method = methodInfo.MakeGenericMethod(viewModelType);
+                    var method = methodInfo.MakeGenericMethod(partType);
                     instance = method.Invoke(_Container, args);
                 }
             }
