@@ -99,7 +99,7 @@ namespace Lorsalix.App.Common
         Unsubscribe(e.OldItems);
         Subscribe(e.NewItems);
 
-        base.OnCollectionChanged((NotifyCollectionChangedEventArgs)param);
+        base.OnCollectionChanged(e);
       }
     }
 
