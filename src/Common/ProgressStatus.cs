@@ -364,7 +364,7 @@ namespace Lorsalix.App.Common
                 // Clearing the step increment keeps UpdateAndAdvance from moving the bar while the
                 // timer owns it.
                 _ProgressIncrement = null;
-                PercentCompleted = 0;
+                PercentCompleted = MinProgressValue;
 
                 // The first tick runs at once on a background task, so the bar can move to 20
                 // shortly after this returns.
