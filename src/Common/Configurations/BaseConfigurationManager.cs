@@ -97,8 +97,7 @@ namespace Lorsalix.App.Common.Configurations
       {
         try
         {
-          T ret = (T)Convert.ChangeType(s, typeof(T));
-          return ret;
+          return (T)Convert.ChangeType(s, typeof(T));
         }
         catch (Exception)
         {
