@@ -5,7 +5,7 @@ namespace Lorsalix.App.Common.Exceptions
     public class AppException : CustomException
     {
         public AppException(bool isFatal = true)
-            : base("Unknown Error")
+            : base(UnknownErrorMessage)
         {            
             IsFatal = isFatal;
             ContainsUserFriendlyMessage = true;
