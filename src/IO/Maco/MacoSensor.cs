@@ -49,7 +49,7 @@ namespace Lorsalix.App.IO.Maco
     public MacoSensor()
     {
       IsExtended = true;
-      DeviceType = 183;
+      DeviceType = DaliConst.DEVICE_TYPE_SENSOR;
       _Profiles = new List<IMacoSensorProfile>();
 
       for (int i = 0; i < ProfileCount; i++)

@@ -62,7 +62,7 @@ namespace Lorsalix.App.IO.Maco
     public MacoSwitch()
     {
       IsExtended = true;
-      DeviceType = 181;
+      DeviceType = DaliConst.DEVICE_TYPE_SWITCH;
       _Profiles = new List<IMacoSwitchProfile>();
 
       for (int i = 0; i < ProfileCount; i++)
