@@ -74,25 +74,25 @@ namespace Mode3serial
         }
 
         // Frames
-        public bool DaliSendM3(byte PC, byte CMD, byte INFO, byte LN, byte APP, bool adminCheck, bool adminTransfer, ref byte[] frame)
+        public bool DaliSendM3(byte PC, byte CMD, byte INFO, byte LN, byte APP, bool forceRepeat, bool dataRead, ref byte[] frame)
         {
             if (openMode != 3) return false;
             Live(LN);
-            frame = Frame(PC, CMD, INFO, LN, APP, Flags(adminCheck, adminTransfer));
+            frame = Frame(PC, CMD, INFO, LN, APP, Flags(forceRepeat, dataRead));
             return true;
         }
 
-        public bool DaliSendM1(byte curADD, byte curCmd, byte LN, bool noreply, bool xData, ref byte[] result)
+        public bool DaliSendM1(byte header, byte dataHigh, byte dataLow, bool forceRepeat, bool dataRead, ref byte[] result)
         {
             if (openMode != 1) return false;
-            result = Frame(curADD, curCmd, LN, Flags(noreply, xData));
+            result = Frame(header, dataHigh, dataLow, Flags(forceRepeat, dataRead));
             return true;
         }
 
-        public bool DaliSendM1Raw(byte curADD, byte curCmd, byte LN, byte scanCodeLow, byte scanCodeHigh, byte nlsb, ref byte[] result)
+        public bool DaliSendM1Raw(byte header, byte addressHigh, byte addressMid, byte addressLow, byte dataHigh, byte dataLow, ref byte[] result)
         {
             if (openMode != 1) return false;
-            result = Frame(curADD, curCmd, LN, scanCodeLow, scanCodeHigh, nlsb);
+            result = Frame(header, addressHigh, addressMid, addressLow, dataHigh, dataLow);
             return true;
         }
 
@@ -334,7 +334,7 @@ namespace Mode3serial
         public byte SensorModeRead(byte LN, byte targetAddress) => Read(LN, targetAddress, d => "mode");
         public void SensorModeWrite(byte LN, byte targetAddress, byte mode) => Write(LN, targetAddress, d => "mode", mode);
         public byte SensorMotionTurnOnRead(byte LN, byte targetAddress) => Read(LN, targetAddress, d => "motionOn");
-        public void SensorMotionTurnOnWrite(byte LN, byte targetAddress, byte duration) => Write(LN, targetAddress, d => "motionOn", duration);
+        public void SensorMotionTurnOnWrite(byte LN, byte targetAddress, byte enable) => Write(LN, targetAddress, d => "motionOn", enable);
         public byte SensorIdleOffRead(byte LN, byte targetAddress) => Read(LN, targetAddress, d => "idleOff");
         public void SensorIdleOffWrite(byte LN, byte targetAddress, byte minutes) => Write(LN, targetAddress, d => "idleOff", minutes);
         public byte SensorReceivedOffRead(byte LN, byte targetAddress) => Read(LN, targetAddress, d => "receivedOff");
@@ -344,13 +344,13 @@ namespace Mode3serial
         public byte SensorPIRSensitivityRead(byte LN, byte targetAddress) => Read(LN, targetAddress, d => "pirSensitivity");
         public void SensorPIRSensitivityWrite(byte LN, byte targetAddress, byte sensitivity) => Write(LN, targetAddress, d => "pirSensitivity", sensitivity);
 
-        public void SensorPELuxTargetWrite(byte LN, byte target, float lux)
+        public void SensorPELuxTargetWrite(byte LN, byte targetAddress, float lux)
         {
-            var d = DeviceAt(LN, target);
+            var d = DeviceAt(LN, targetAddress);
             if (d != null) d.Lux = lux;
         }
 
-        public float SensorPELuxTargeRead(byte LN, byte target) => DeviceAt(LN, target)?.Lux ?? float.NaN;
+        public float SensorPELuxTargeRead(byte LN, byte targetAddress) => DeviceAt(LN, targetAddress)?.Lux ?? float.NaN;
 
         // Helpers
         private bool Open(string description, int wanted)

@@ -27,24 +27,24 @@ namespace Lorsalix.App.IO.Maco
             base.Close();
         }
 
-        bool IPowerSupplyCommM3.DaliSendM3(byte PC, byte CMD, byte INFO, byte LN, byte APP, bool adminCheck, bool adminTransfer, ref byte[] frame)
+        bool IPowerSupplyCommM3.DaliSendM3(byte PC, byte CMD, byte INFO, byte LN, byte APP, bool forceRepeat, bool dataRead, ref byte[] frame)
         {
-            return base.DaliSendM3(PC, CMD, INFO, LN, APP, adminCheck, adminTransfer, ref frame);
+            return base.DaliSendM3(PC, CMD, INFO, LN, APP, forceRepeat, dataRead, ref frame);
         }
 
-        bool IPowerSupplyCommM3.DaliSendM1(byte curADD, byte curCmd, byte LN, bool noreply, bool xData, ref byte[] result)
+        bool IPowerSupplyCommM3.DaliSendM1(byte header, byte dataHigh, byte dataLow, bool forceRepeat, bool dataRead, ref byte[] result)
         {
-            return base.DaliSendM1(curADD, curCmd, LN, noreply, xData, ref result);
+            return base.DaliSendM1(header, dataHigh, dataLow, forceRepeat, dataRead, ref result);
         }
 
-        bool IPowerSupplyCommM3.DaliSendM1Raw(byte curADD, byte curCmd, byte LN, byte scanCodeLow, byte scanCodeHigh, byte nlsb, ref byte[] result)
+        bool IPowerSupplyCommM3.DaliSendM1Raw(byte header, byte addressHigh, byte addressMid, byte addressLow, byte dataHigh, byte dataLow, ref byte[] result)
         {
-            return base.DaliSendM1Raw(curADD, curCmd, LN, scanCodeLow, scanCodeHigh, nlsb, ref result);
+            return base.DaliSendM1Raw(header, addressHigh, addressMid, addressLow, dataHigh, dataLow, ref result);
         }
 
-        void IPowerSupplyCommM3.GetCrc(byte[] data, ref byte highCrc, int count)
+        void IPowerSupplyCommM3.GetCrc(byte[] data, ref byte crc, int count)
         {
-            base.GetCrc(data, ref highCrc, count);
+            base.GetCrc(data, ref crc, count);
         }
 
         bool IPowerSupplyCommM3.IsMode3PS(string description)
@@ -237,9 +237,9 @@ namespace Lorsalix.App.IO.Maco
             return base.QueryEnhancedDeviceType(LN, Address);
         }
 
-        void IPowerSupplyCommM3.SensorTargetsWrite(byte LN, byte address, byte target, bool navBit, byte magicTarget, byte luxRangeMin, byte luxRangeMax, byte magicWellTime)
+        void IPowerSupplyCommM3.SensorTargetsWrite(byte LN, byte address, byte profile, bool extended, byte target1, byte target2, byte target3, byte target4)
         {
-            base.SensorTargetsWrite(LN, address, target, navBit, magicTarget, luxRangeMin, luxRangeMax, magicWellTime);
+            base.SensorTargetsWrite(LN, address, profile, extended, target1, target2, target3, target4);
         }
 
         void IPowerSupplyCommM3.SensorTargetsClear(byte LN)
@@ -247,9 +247,9 @@ namespace Lorsalix.App.IO.Maco
             base.SensorTargetsClear(LN);
         }
 
-        void IPowerSupplyCommM3.SwitchSelectSet(byte LN, byte switchAddress, byte targetAddress)
+        void IPowerSupplyCommM3.SwitchSelectSet(byte LN, byte address, byte section)
         {
-            base.SwitchSelectSet(LN, switchAddress, targetAddress);
+            base.SwitchSelectSet(LN, address, section);
         }
 
         byte IPowerSupplyCommM3.SwitchFunctionRead(byte LN, byte targetAddress)
@@ -312,9 +312,9 @@ namespace Lorsalix.App.IO.Maco
             base.SensorModeWrite(LN, targetAddress, mode);
         }
 
-        void IPowerSupplyCommM3.SensorMotionTurnOnWrite(byte LN, byte targetAddress, byte duration)
+        void IPowerSupplyCommM3.SensorMotionTurnOnWrite(byte LN, byte targetAddress, byte enable)
         {
-            base.SensorMotionTurnOnWrite(LN, targetAddress, duration);
+            base.SensorMotionTurnOnWrite(LN, targetAddress, enable);
         }
 
         byte IPowerSupplyCommM3.SensorMotionTurnOnRead(byte LN, byte targetAddress)
@@ -362,14 +362,14 @@ namespace Lorsalix.App.IO.Maco
             base.SensorPIRSensitivityWrite(LN, targetAddress, sensitivity);
         }
 
-        void IPowerSupplyCommM3.SensorPELuxTargetWrite(byte LN, byte target, float lux)
+        void IPowerSupplyCommM3.SensorPELuxTargetWrite(byte LN, byte targetAddress, float lux)
         {
-            base.SensorPELuxTargetWrite(LN, target, lux);
+            base.SensorPELuxTargetWrite(LN, targetAddress, lux);
         }
 
-        float IPowerSupplyCommM3.SensorPELuxTargeRead(byte LN, byte target)
+        float IPowerSupplyCommM3.SensorPELuxTargeRead(byte LN, byte targetAddress)
         {
-            return base.SensorPELuxTargeRead(LN, target);
+            return base.SensorPELuxTargeRead(LN, targetAddress);
         }
 
         void IPowerSupplyCommM3.FactoryReset(byte LN, byte targetAddress)
@@ -377,14 +377,14 @@ namespace Lorsalix.App.IO.Maco
             base.FactoryReset(LN, targetAddress);
         }
 
-        void IPowerSupplyCommM3.enhancedSet(byte LN, int adminCheck, int adminTransfer, int reply, int xData, bool ecgConnected)
+        void IPowerSupplyCommM3.enhancedSet(byte LN, int command, int address, int family, int value, bool repeat)
         {
-            base.enhancedSet(LN, adminCheck, adminTransfer, reply, xData, ecgConnected);
+            base.enhancedSet(LN, command, address, family, value, repeat);
         }
 
-        bool IPowerSupplyCommM3.enhancedQuery(byte LN, int adminCheck, int WaitResponse, int reply, int xData, ref byte[] resultSet)
+        bool IPowerSupplyCommM3.enhancedQuery(byte LN, int command, int address, int family, int value, ref byte[] resultSet)
         {
-            return base.enhancedQuery(LN, adminCheck, WaitResponse, reply, xData, ref resultSet);
+            return base.enhancedQuery(LN, command, address, family, value, ref resultSet);
         }
     }
 }
