@@ -1,5 +1,3 @@
-using Lorsalix.App.IO.Common;
-
 namespace Lorsalix.App.IO.Common
 {
     /// <summary>
