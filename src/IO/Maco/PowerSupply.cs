@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
+using Lorsalix.App.Common;
 using Lorsalix.App.Common.Loggers;
 using Lorsalix.App.IO.Common;
 
@@ -64,15 +65,15 @@ namespace Lorsalix.App.IO.Maco
             };
         }
 
-        public IPowerSupplyLine GetLine(Lorsalix.App.Common.DaliLine line)
+        public IPowerSupplyLine GetLine(DaliLine line)
         {
             IPowerSupplyLine psLine;
 
-            if (line == Lorsalix.App.Common.DaliLine.All)
+            if (line == DaliLine.All)
             {
                 psLine = null;
             }
-            else if (line == Lorsalix.App.Common.DaliLine.LineA)
+            else if (line == DaliLine.LineA)
             {
                 psLine = LineA;
             }
