@@ -54,17 +54,13 @@ namespace Lorsalix.App.IO.Maco
 
       for (int i = 0; i < ProfileCount; i++)
       {
-        IMacoSensorProfile item = new MacoSensorProfile();
-
-        _Profiles.Add(item);
+        _Profiles.Add(new MacoSensorProfile());
       }
 
       _UserSequences = new List<IMacoSequence>();
       for (int i = 0; i < UserSequenceCount; i++)
       {
-        IMacoSequence item = new MacoSequence();
-
-        _UserSequences.Add(item);
+        _UserSequences.Add(new MacoSequence());
       }
     }
 

@@ -67,17 +67,13 @@ namespace Lorsalix.App.IO.Maco
 
       for (int i = 0; i < ProfileCount; i++)
       {
-        IMacoSwitchProfile item = new MacoSwitchProfile();
-
-        _Profiles.Add(item);
+        _Profiles.Add(new MacoSwitchProfile());
       }
 
       _UserSequences = new List<IMacoSequence>();
       for (int i = 0; i < UserSequenceCount; i++)
       {
-        IMacoSequence item = new MacoSequence();
-
-        _UserSequences.Add(item);
+        _UserSequences.Add(new MacoSequence());
       }
     }
 

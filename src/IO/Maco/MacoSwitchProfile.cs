@@ -29,10 +29,9 @@ namespace Lorsalix.App.IO.Maco
         {
             _Actions = new List<IMacoAction>();
 
-            for (int iii = 0; iii < ActionCount; iii++)
+            for (int i = 0; i < ActionCount; i++)
             {
-                IMacoAction action = new MacoAction();
-                _Actions.Add(action);
+                _Actions.Add(new MacoAction());
             }
         }
 
